@@ -54,10 +54,14 @@ public class SettingPageControl : MonoBehaviour {
 
 	public void RemoveAds()
 	{
+		if(IAPStore.Purchase("remove_ads"))
+			((AdsControl)FindObjectOfType(typeof(AdsControl))).IAPRemoveAds();
 	}
 
 	public void Restore()
 	{
+		if(IAPStore.Restore("remove_ads"))
+			((AdsControl)FindObjectOfType(typeof(AdsControl))).IAPRemoveAds();
 	}
 
 	public void LinkToFB(){

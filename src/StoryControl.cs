@@ -211,6 +211,7 @@ public class StoryControl : MonoBehaviour
                     nowChapter = StoryData_Control.CharacterD_StoryData_List[_StoryIndex].StoryData_List[0].Chapter;
                     StoryPlayer_Data.Price = Price_Arr[nowChapter - 7];
                     StoryPlayer_Data.Story_Data = StoryData_Control.CharacterD_StoryData_List[_StoryIndex].StoryData_List;
+                    StoryPlayer_Data.SelectEventIndex = StoryData_Control.CharacterD_StoryData_List[_StoryIndex].SelectEventIndex;
                     IsSuccess = true;
                 }
                 else
@@ -241,18 +242,23 @@ public class StoryControl : MonoBehaviour
         {
             case 0:
                 StoryPlayer_Data.Story_Data = StoryData_Control.Common_StoryData_List[_StoryIndex].StoryData_List;
+                StoryPlayer_Data.SelectEventIndex = StoryData_Control.Common_StoryData_List[_StoryIndex].SelectEventIndex;
                 break;
             case 1:
                 StoryPlayer_Data.Story_Data = StoryData_Control.CharacterA_StoryData_List[_StoryIndex].StoryData_List;
+                StoryPlayer_Data.SelectEventIndex = StoryData_Control.CharacterA_StoryData_List[_StoryIndex].SelectEventIndex;
                 break;
             case 2:
                 StoryPlayer_Data.Story_Data = StoryData_Control.CharacterB_StoryData_List[_StoryIndex].StoryData_List;
+                StoryPlayer_Data.SelectEventIndex = StoryData_Control.CharacterB_StoryData_List[_StoryIndex].SelectEventIndex;
                 break;
             case 3:
                 StoryPlayer_Data.Story_Data = StoryData_Control.CharacterC_StoryData_List[_StoryIndex].StoryData_List;
+                StoryPlayer_Data.SelectEventIndex = StoryData_Control.CharacterC_StoryData_List[_StoryIndex].SelectEventIndex;
                 break;
             case 4:
                 StoryPlayer_Data.Story_Data = StoryData_Control.CharacterD_StoryData_List[_StoryIndex].StoryData_List;
+                StoryPlayer_Data.SelectEventIndex = StoryData_Control.CharacterD_StoryData_List[_StoryIndex].SelectEventIndex;
                 break;
         }
         StoryPlayer_Data.Chapter = StoryPlayer_Data.Story_Data[0].Chapter;//共用的章節      

@@ -1,0 +1,70 @@
+// Stand-in for Unity's built-in components the scripts use: Animator (remembers its last trigger
+// and bools), AudioSource (prints what plays), SpriteRenderer, TextMesh and BoxCollider2D (taps).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object { }
+
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        internal AnimatorStateInfo(string state) { this.state = state; }
+        public bool IsName(string name) => state == name;
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        string lastTrigger;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; } = 1;
+
+        public void SetTrigger(string name) => lastTrigger = name;
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(lastTrigger);
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool mute { get; set; }
+        public float volume { get; set; } = 1;
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+            Say("play", clip);
+        }
+
+        public void Stop() => isPlaying = false;
+        public void PlayOneShot(AudioClip clip) => Say("sound", clip);
+        public void PlayOneShot(AudioClip clip, float volumeScale) => Say("sound", clip);
+
+        void Say(string what, AudioClip played) =>
+            Console.WriteLine($"[{gameObject.name}] {what} {(played == null ? "(no clip)" : played.name)}{(mute ? " (muted)" : "")}");
+    }
+
+    public class SpriteRenderer : Behaviour
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class TextMesh : Component
+    {
+        public string text { get; set; } = "";
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class BoxCollider2D : Behaviour { }
+}
