@@ -59,7 +59,7 @@ namespace UnityEngine
         /// <summary>Forgets everything: objects, scenes, prefabs, time, keys and the loaded PlayerPrefs.</summary>
         public static void Reset()
         {
-            foreach (var g in objects) MarkDestroyed(g);
+            foreach (var g in objects.ToArray()) MarkDestroyed(g);
             objects.Clear(); scenes.Clear(); prefabs.Clear(); templates.Clear(); routines.Clear();
             doomed.Clear(); held.Clear(); Errors.Clear();
             pendingScene = -1; anySceneLoaded = false; building = 0;
