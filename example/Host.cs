@@ -110,9 +110,10 @@ public static class Host
         foreach (var go in Tappable)
         {
             counts[go.name] = counts.TryGetValue(go.name, out var c) ? c + 1 : 1;
-            var look = go.GetComponent<Animator>()?.runtimeAnimatorController;
+            var animator = go.GetComponent<Animator>();
+            var look = animator?.runtimeAnimatorController;
             var kind = (look as AnimatorOverrideController)?.runtimeAnimatorController ?? look;
-            text.Append($"[tap] {go.name}#{counts[go.name]} {go.transform.position}{(kind == null ? "" : " " + kind.name)}\n");
+            text.Append($"[tap] {go.name}#{counts[go.name]} {go.transform.position}{(kind == null ? "" : " " + kind.name)} {animator?.state}\n");
         }
         return text.Append("[banner] " + BannerView.State).ToString();
     }

@@ -76,15 +76,7 @@ static partial class Scenes
         var canvas = Obj("Canvas");
         var fade = Fade(canvas, "Work");
 
-        var bar = Obj("TopBar", canvas);
-        var ui = Add<UIControl>(bar);
-        ui.Money_txt = Label("Money", bar);
-        ui.Achievement_txt = Label("Achievement", bar);
-        ui.Chapter_txt = Label("Chapter", bar);
-        ui.ChapterName_txt = Label("ChapterName", bar);
-        ui.Progress_txt = Label("Progress", bar);
-        ui.Progress_bar = Picture("ProgressBar", bar);
-
+        TopBar(canvas);
         var again = Button("AgainButton", canvas, label: "時光回溯");
         var story = Button("StoryButton", canvas, mainPage.ClickStory, "劇情");
         Add<StoryButtonControl>(story.gameObject).AgainBtn = again.gameObject;
@@ -99,13 +91,21 @@ static partial class Scenes
         Add<SystemDialogControl>(system).Dialog = Dialog("Dialog", system, "", true);
     }
 
+    static void TopBar(GameObject canvas)
+    {
+        var bar = Obj("TopBar", canvas);
+        var ui = Add<UIControl>(bar);
+        ui.Money_txt = Label("Money", bar);
+        ui.Achievement_txt = Label("Achievement", bar);
+        ui.Chapter_txt = Label("Chapter", bar);
+        ui.ChapterName_txt = Label("ChapterName", bar);
+        ui.Progress_txt = Label("Progress", bar);
+        ui.Progress_bar = Picture("ProgressBar", bar);
+    }
+
     static void StoryScene()
     {
         Obj("Canvas");
     }
 
-    static void WorkScene()
-    {
-        Obj("Canvas");
-    }
 }

@@ -10,7 +10,8 @@ public abstract class GameTest : IDisposable
 {
     readonly string save = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
-    protected static LocalDataControl Data => UnityEngine.Object.FindObjectOfType<LocalDataControl>();
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+    protected static LocalDataControl Data => Find<LocalDataControl>();
     protected static PlayerData Player => Data.Player_Data;
 
     /// <summary>Starts the game on its save folder and, unless told not to, clicks through Title to Main.</summary>

@@ -22,15 +22,17 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        string lastTrigger;
+
+        /// <summary>The last trigger set, the state shown; for the host to print.</summary>
+        public string state { get; private set; }
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1;
 
-        public void SetTrigger(string name) => lastTrigger = name;
+        public void SetTrigger(string name) => state = name;
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(lastTrigger);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
     }
 
     public class AudioSource : Behaviour
