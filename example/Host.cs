@@ -26,31 +26,26 @@ public static class Host
         var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         if (parts.Length == 0) return "";
         var arg = parts.Length > 1 ? parts[1].Trim() : "";
-        string report;
+        var report = "";
         switch (parts[0])
         {
-            case "show": report = Show(); break;
-            case "click": report = Click(arg); break;
-            case "tap": report = Tap(arg); break;
-            case "key": report = Enum.TryParse(arg, out KeyCode key) ? Hold(key) : "no key named " + arg; break;
-            case "wait": return Wait(float.Parse(arg, CultureInfo.InvariantCulture));
-            default: return "commands: show, click NAME[#N], tap NAME[#N], key NAME, wait SECONDS, quit";
+            case "show": report = Show(); Engine.Frame(); break;
+            case "click": Engine.Frame(() => report = Click(arg)); break;
+            case "tap": Engine.Frame(() => report = Tap(arg)); break;
+            case "key":
+                if (Enum.TryParse(arg, out KeyCode key)) Engine.Frame(() => Engine.HoldKey(key));
+                else report = "no key named " + arg;
+                break;
+            case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            default: report = "commands: show, click NAME[#N], tap NAME[#N], key NAME, wait SECONDS, quit"; break;
         }
-        Engine.Frame();
         return report;
     }
 
-    static string Hold(KeyCode key)
-    {
-        Engine.HoldKey(key);
-        return "";
-    }
-
-    static string Wait(float seconds)
+    static void Wait(float seconds)
     {
         for (var i = 0; i < Math.Round(seconds / Time.deltaTime); i++) Engine.Frame();
         Engine.Frame();
-        return "";
     }
 
     public static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
@@ -103,6 +98,7 @@ public static class Host
         {
             foreach (var label in go.GetComponents<Text>()) if (label.text != "") text.Append(Path(go) + ": " + label.text + "\n");
             foreach (var mesh in go.GetComponents<TextMesh>()) text.Append(Path(go) + ": " + mesh.text + "\n");
+            foreach (var image in go.GetComponents<Image>()) if (image.sprite != null) text.Append("[image] " + Path(go) + ": " + image.sprite.name + "\n");
             foreach (var button in go.GetComponents<Button>()) text.Append("[button] " + Path(go) + (button.interactable ? "" : " (not interactable)") + "\n");
             foreach (var toggle in go.GetComponents<Toggle>()) text.Append("[toggle] " + Path(go) + (toggle.isOn ? ": on" : ": off") + "\n");
         }

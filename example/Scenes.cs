@@ -103,9 +103,5 @@ static partial class Scenes
         ui.Progress_bar = Picture("ProgressBar", bar);
     }
 
-    static void StoryScene()
-    {
-        Obj("Canvas");
-    }
 
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,10 @@ public abstract class GameTest : IDisposable
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     protected static LocalDataControl Data => Find<LocalDataControl>();
+
+    /// <summary>The active object of that name or path end, or null.</summary>
+    protected static GameObject Obj(string name) =>
+        Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Host.Path(g).EndsWith("/" + name)));
     protected static PlayerData Player => Data.Player_Data;
 
     /// <summary>Starts the game on its save folder and, unless told not to, clicks through Title to Main.</summary>
@@ -30,6 +35,17 @@ public abstract class GameTest : IDisposable
             Assert.Equal("", Host.Run(command));
             Assert.Empty(Engine.Errors);
         }
+    }
+
+    /// <summary>Buys and plays the next story, picking option (SelectA or SelectB) at its choice, back to Main.</summary>
+    protected static void PlayStory(string option = "SelectA")
+    {
+        Do("click StoryButton", "wait 0.5");
+        Assert.Equal("Story", Application.loadedLevelName);
+        for (var i = 0; i < 300 && Application.loadedLevelName == "Story"; i++)
+            Do(Find<StorySelectControl>() != null ? "click " + option : "key Space");
+        Assert.Equal("Main", Application.loadedLevelName);
+        Do("wait 0.5");
     }
 
     public void Dispose()

@@ -71,8 +71,8 @@ namespace UnityEngine
 
         internal static void Register(GameObject g) => (templateSink ?? objects).Add(g);
 
-        /// <summary>Runs one frame of 0.02 s.</summary>
-        public static void Frame()
+        /// <summary>Runs one frame of 0.02 s; the player's input, if any, comes after Start and FixedUpdate, before Update.</summary>
+        public static void Frame(Action input = null)
         {
             foreach (var b in LiveBehaviours())
                 if (b.enabled && !b.started && b.awoken)
@@ -81,6 +81,7 @@ namespace UnityEngine
                     Call(b, "Start");
                 }
             foreach (var b in LiveBehaviours()) if (b.started && b.enabled) Run(b, b.fixedUpdate);
+            input?.Invoke();
             foreach (var b in LiveBehaviours()) if (b.started && b.enabled) Run(b, b.update);
             foreach (var r in routines.ToArray()) StepRoutine(r);
             Time.time += Time.deltaTime;
