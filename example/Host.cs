@@ -98,7 +98,7 @@ public static class Host
         {
             foreach (var label in go.GetComponents<Text>()) if (label.text != "") text.Append(Path(go) + ": " + label.text + "\n");
             foreach (var mesh in go.GetComponents<TextMesh>()) text.Append(Path(go) + ": " + mesh.text + "\n");
-            foreach (var image in go.GetComponents<Image>()) if (image.sprite != null) text.Append("[image] " + Path(go) + ": " + image.sprite.name + "\n");
+            foreach (var image in go.GetComponents<Image>()) if (image.sprite != null && image.color.a > 0) text.Append("[image] " + Path(go) + ": " + image.sprite.name + "\n");
             foreach (var button in go.GetComponents<Button>()) text.Append("[button] " + Path(go) + (button.interactable ? "" : " (not interactable)") + "\n");
             foreach (var toggle in go.GetComponents<Toggle>()) text.Append("[toggle] " + Path(go) + (toggle.isOn ? ": on" : ": off") + "\n");
         }
@@ -109,7 +109,7 @@ public static class Host
             var animator = go.GetComponent<Animator>();
             var look = animator?.runtimeAnimatorController;
             var kind = (look as AnimatorOverrideController)?.runtimeAnimatorController ?? look;
-            text.Append($"[tap] {go.name}#{counts[go.name]} {go.transform.position}{(kind == null ? "" : " " + kind.name)} {animator?.state}\n");
+            text.Append($"[tap] {go.name}#{counts[go.name]} {go.transform.position}{(kind == null ? "" : " " + kind.name)}{(animator?.state == null ? "" : " " + animator.state)}\n");
         }
         return text.Append("[banner] " + BannerView.State).ToString();
     }

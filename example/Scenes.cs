@@ -69,28 +69,6 @@ static partial class Scenes
         tutorial.Mask = Picture("Mask", go, false).gameObject;
     }
 
-    static void MainScene()
-    {
-        var page = Obj("MainPage");
-        var mainPage = Add<MainPageControl>(page);
-        var canvas = Obj("Canvas");
-        var fade = Fade(canvas, "Work");
-
-        TopBar(canvas);
-        var again = Button("AgainButton", canvas, label: "時光回溯");
-        var story = Button("StoryButton", canvas, mainPage.ClickStory, "劇情");
-        Add<StoryButtonControl>(story.gameObject).AgainBtn = again.gameObject;
-        Button("WorkButton", canvas, () =>
-        {
-            Object.FindObjectOfType<BGMControl>().SetBGM("BGM_05");
-            fade.FadeOut();
-        }, "去打工");
-
-        mainPage.Money_Dialog = Dialog("MoneyDialog", canvas, "", false);
-        var system = Obj("SystemDialog", canvas);
-        Add<SystemDialogControl>(system).Dialog = Dialog("Dialog", system, "", true);
-    }
-
     static void TopBar(GameObject canvas)
     {
         var bar = Obj("TopBar", canvas);

@@ -40,6 +40,7 @@ static class Ui
     public static Toggle Toggle(string name, GameObject parent, UnityAction<bool> onValueChanged)
     {
         var toggle = Add<Toggle>(name, parent);
+        toggle.isOn = true;
         toggle.onValueChanged.AddListener(onValueChanged);
         return toggle;
     }

@@ -1,0 +1,100 @@
+// The Main scene: the top bar, the story and work buttons, the main girl, the illustrated book,
+// the settings and the dialogs.
+using UnityEngine;
+using UnityEngine.UI;
+using static Ui;
+
+static partial class Scenes
+{
+    static void MainScene()
+    {
+        var page = Obj("MainPage");
+        var mainPage = Add<MainPageControl>(page);
+        var canvas = Obj("Canvas");
+        var fade = Fade(canvas, "Work");
+
+        TopBar(canvas);
+        var again = Button("AgainButton", canvas, label: "時光回溯");
+        var story = Button("StoryButton", canvas, mainPage.ClickStory, "劇情");
+        Add<StoryButtonControl>(story.gameObject).AgainBtn = again.gameObject;
+        Button("WorkButton", canvas, () =>
+        {
+            Object.FindObjectOfType<BGMControl>().SetBGM("BGM_05");
+            fade.FadeOut();
+        }, "去打工");
+
+        MainGirl(canvas);
+        IllustratedPage(canvas);
+        SettingPage(canvas);
+
+        mainPage.Money_Dialog = Dialog("MoneyDialog", canvas, "", false);
+        var system = Obj("SystemDialog", canvas);
+        Add<SystemDialogControl>(system).Dialog = Dialog("Dialog", system, "", true);
+    }
+
+    static void MainGirl(GameObject canvas)
+    {
+        var talk = Obj("TalkDialog", canvas, false);
+        var dialog = Add<TalkDialog>(talk);
+        dialog.Dialog_txt = Label("Text", talk);
+        var go = Obj("MainGirl", null, false);
+        go.transform.position = new Vector3(0, -1.5f, -0.15f);
+        Add<Animator>(go);
+        Add<SpriteRenderer>(go);
+        Add<BoxCollider2D>(go);
+        var girl = Add<MainGirlClass>(go);
+        girl.RangeX = new Vector2(-2f, 2f);
+        girl.RangeY = new Vector2(-2.5f, -0.5f);
+        girl.Dialog = dialog;
+        Add<MainGirControl>("MainGirControl", null).Main_Girl = girl;
+    }
+
+    static void IllustratedPage(GameObject canvas)
+    {
+        var page = Obj("IllustratedPage", canvas, false);
+        Button("IllustratedButton", canvas, () => page.SetActive(true), "圖鑑");
+        Button("IllustratedClose", page, () => page.SetActive(false), "關閉");
+
+        var cg = Picture("CGPicture", page, false);
+        Add<Button>(cg.gameObject).onClick.AddListener(() => cg.gameObject.SetActive(false));
+        var explanationPage = Obj("ExplanationPage", page, false);
+        var explanation = Add<ExplanationPageControl>(explanationPage);
+        explanation.Name = Label("Name", explanationPage);
+        explanation.Explanation = Label("Explanation", explanationPage);
+        explanation.Picture = Picture("Picture", explanationPage);
+        explanation.Cg_Picture = cg;
+        Button("ExplanationClose", explanationPage, () => explanationPage.SetActive(false), "關閉");
+
+        var group = Add<IllustratedGroupControl>(page);
+        group.BookMark_ImageArr = new[] { Sprite("Image/UI/Tab_0"), Sprite("Image/UI/Tab_1") };
+        group.BookMark_Arr = new[]
+        {
+            Button("GirlTab", page, () => group.ClickBookMark(0), "角色"),
+            Button("GuestTab", page, () => group.ClickBookMark(1), "客人"),
+            Button("CGTab", page, () => group.ClickBookMark(2), "CG"),
+        };
+        var items = Obj("Items", page);
+        for (var i = 0; i < 9; i++)
+        {
+            var button = Button("Item" + i, items, label: "");
+            var item = Add<IllustratedClass>(button.gameObject);
+            button.onClick.AddListener(() => explanation.ShowExplanationPage(item));
+        }
+    }
+
+    static void SettingPage(GameObject canvas)
+    {
+        var setting = Obj("Setting", canvas);
+        var control = Add<SettingPageControl>(setting);
+        var page = Obj("SettingPage", setting, false);
+        Button("SettingButton", canvas, () => page.SetActive(true), "設定");
+        control.BGM_Toggle = Toggle("BGMToggle", page, _ => control.SettingBGM());
+        control.SE_Toggle = Toggle("SEToggle", page, _ => control.SettingSE());
+        Add<ToggleAudio>(control.BGM_Toggle.gameObject).AudioName = "Click";
+        Add<ToggleAudio>(control.SE_Toggle.gameObject).AudioName = "Click";
+        Button("RemoveAds", page, control.RemoveAds, "移除廣告");
+        control.Restore_Button = Button("Restore", page, control.Restore, "恢復購買");
+        Button("FanPage", page, control.LinkToFB, "粉絲專頁");
+        Button("SettingClose", page, () => page.SetActive(false), "關閉");
+    }
+}
