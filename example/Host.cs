@@ -98,7 +98,9 @@ public static class Host
         {
             foreach (var label in go.GetComponents<Text>()) if (label.text != "") text.Append(Path(go) + ": " + label.text + "\n");
             foreach (var mesh in go.GetComponents<TextMesh>()) text.Append(Path(go) + ": " + mesh.text + "\n");
-            foreach (var image in go.GetComponents<Image>()) if (image.sprite != null && image.color.a > 0) text.Append("[image] " + Path(go) + ": " + image.sprite.name + "\n");
+            foreach (var image in go.GetComponents<Image>())
+                if (image.color.a > 0 && (image.sprite != null || image.color.ToString() != Color.white.ToString()))
+                    text.Append($"[image] {Path(go)}:{(image.sprite == null ? "" : " " + image.sprite.name)}{(image.color.ToString() == Color.white.ToString() ? "" : " " + image.color)}\n");
             foreach (var button in go.GetComponents<Button>()) text.Append("[button] " + Path(go) + (button.interactable ? "" : " (not interactable)") + "\n");
             foreach (var toggle in go.GetComponents<Toggle>()) text.Append("[toggle] " + Path(go) + (toggle.isOn ? ": on" : ": off") + "\n");
         }

@@ -14,7 +14,8 @@ static partial class Scenes
         var fade = Fade(canvas, "Work");
 
         TopBar(canvas);
-        var again = Button("AgainButton", canvas, label: "時光回溯");
+        var eventPage = EventPage(canvas);
+        var again = Button("AgainButton", canvas, () => eventPage.SetActive(true), "時光回溯");
         var story = Button("StoryButton", canvas, mainPage.ClickStory, "劇情");
         Add<StoryButtonControl>(story.gameObject).AgainBtn = again.gameObject;
         Button("WorkButton", canvas, () =>
@@ -30,6 +31,60 @@ static partial class Scenes
         mainPage.Money_Dialog = Dialog("MoneyDialog", canvas, "", false);
         var system = Obj("SystemDialog", canvas);
         Add<SystemDialogControl>(system).Dialog = Dialog("Dialog", system, "", true);
+    }
+
+    static GameObject EventPage(GameObject canvas)
+    {
+        var page = Obj("EventPage", canvas, false);
+        Button("EventButton", canvas, () => page.SetActive(true), "事件");
+        var control = Add<EventPageControl>(page);
+        control.Mode_Toggle = Toggle("ModeToggle", page, _ => control.SetEventMode(), false);
+        control.Mode_A_UI = Obj("ModeA", page);
+        Label("Text", control.Mode_A_UI, "瀏覽模式");
+        control.Mode_B_UI = Obj("ModeB", page, false);
+        Label("Text", control.Mode_B_UI, "編輯模式");
+        Button("EventClose", page, () =>
+        {
+            control.RsetEventMode();
+            page.SetActive(false);
+        }, "關閉");
+
+        var pages = Obj("Pages", page);
+        var characters = Add<CharacterEventControl>(pages);
+        for (var i = 0; i < 5; i++)
+        {
+            var character = Add<CharacterEventClass>("Page" + i, pages);
+            character.Index = i;
+            character.Grop = Obj("Grop", character.gameObject).transform;
+        }
+        Button("PreView", control.Mode_B_UI, () => characters.CharacterEvent_Arr[0].PreView(), "預覽");
+        Button("Confirm", control.Mode_B_UI, characters.GetEventEditorStatus, "確認");
+        characters.Event_Dialog = Dialog("EventDialog", page, "", true, true);
+        characters.AdsFial_Dialog = Dialog("NoAdDialog", page, "目前沒有廣告可以播放，請稍後再試。", false);
+
+        var marks = Obj("BookMarks", page);
+        var bookMark = Add<EventBookMarkControl>(marks);
+        bookMark.EventBookMarkColor_Arr = new[] { Color.white, new Color(0.75f, 0.75f, 0.75f), new Color(0.3f, 0.3f, 0.3f), new Color(1f, 0.6f, 0.7f) };
+        string[] names = { "共通", "小櫻", "雪乃", "美咲", "凜" };
+        for (var i = 0; i < 5; i++)
+        {
+            var index = i;
+            var mark = Button("BookMark" + i, marks, () =>
+            {
+                bookMark.ClickBookMark(index);
+                characters.EventPageChange(index);
+            }, names[i]);
+            Add<EventBookMarkClass>(mark.gameObject);
+        }
+
+        var tutorialObject = Obj("EventTutorial", page);
+        var tutorial = Add<EventTutorialControl>(tutorialObject);
+        tutorial.TutorialGroup = Obj("EventTutorialGroup", tutorialObject, false);
+        tutorial.Pic = Picture("Pic", tutorial.TutorialGroup);
+        tutorial.Txt = Label("Txt", tutorial.TutorialGroup);
+        tutorial.Btn = Button("EventTutorialNext", tutorial.TutorialGroup, tutorial.ShowNextTutorial, "繼續");
+        tutorial.Mask = Picture("Mask", tutorialObject, false).gameObject;
+        return page;
     }
 
     static void MainGirl(GameObject canvas)

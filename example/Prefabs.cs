@@ -49,7 +49,11 @@ static class Prefabs
         chapter.SelectA_Button = Option(go, "A");
         chapter.SelectB_Button = Option(go, "B");
         chapter.Line_Arr = new Image[5];
-        for (var i = 0; i < 5; i++) chapter.Line_Arr[i] = Picture("Line" + i, go);
+        for (var i = 0; i < 5; i++)
+        {
+            chapter.Line_Arr[i] = Picture("Line" + i, go);
+            chapter.Line_Arr[i].sprite = Sprite("Image/UI/Line");
+        }
         return go;
     }
 

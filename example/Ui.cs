@@ -37,10 +37,10 @@ static class Ui
         return button;
     }
 
-    public static Toggle Toggle(string name, GameObject parent, UnityAction<bool> onValueChanged)
+    public static Toggle Toggle(string name, GameObject parent, UnityAction<bool> onValueChanged, bool isOn = true)
     {
         var toggle = Add<Toggle>(name, parent);
-        toggle.isOn = true;
+        toggle.isOn = isOn;
         toggle.onValueChanged.AddListener(onValueChanged);
         return toggle;
     }

@@ -50,8 +50,8 @@ public class ChapterClass : MonoBehaviour {
         Characher_Index = _Characher_Index;
         SelectA_Button.SetData(Chapter_Data, this);
         SelectB_Button.SetData(Chapter_Data, this);
-        Chapter_Button.GetComponentInChildren<Text>().text = Chapter_Data.Chapter;
-        Question.GetComponentInChildren<Text>().text = Chapter_Data.Question;
+        Chapter_Button.GetComponentInChildren<Text>(true).text = Chapter_Data.Chapter;
+        Question.GetComponentInChildren<Text>(true).text = Chapter_Data.Question;
         Question_Image = Question.GetComponent<Image>();
 
         switch (Chapter_Data.SelectStatus) {

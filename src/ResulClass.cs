@@ -40,8 +40,8 @@ public class ResulClass : MonoBehaviour
     {
         Story_Control = FindObjectOfType<StoryControl>();
         MainPage_Control = FindObjectOfType<MainPageControl>();
-        SelectA_Button.GetComponentInChildren<Text>().text = Result_Data.Result_List[0].Result;
-        SelectB_Button.GetComponentInChildren<Text>().text = Result_Data.Result_List[1].Result;
+        SelectA_Button.GetComponentInChildren<Text>(true).text = Result_Data.Result_List[0].Result;
+        SelectB_Button.GetComponentInChildren<Text>(true).text = Result_Data.Result_List[1].Result;
         //多重選擇判斷 A=>1  B=>2  AB=>3  無=>0
         switch (Result_Data.Status)
         {

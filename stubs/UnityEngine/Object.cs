@@ -84,7 +84,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Hierarchy(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
 
-        // This object and its descendants, parents first, in child order.
+        // This object and its descendants, parents first, in child order; without includeInactive,
+        // only those active in the hierarchy, as in Unity.
         internal IEnumerable<GameObject> Hierarchy(bool includeInactive = true)
         {
             if (!includeInactive && !activeInHierarchy) yield break;
