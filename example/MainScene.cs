@@ -27,6 +27,7 @@ static partial class Scenes
         MainGirl(canvas);
         IllustratedPage(canvas);
         SettingPage(canvas);
+        NativeAd(canvas);
 
         mainPage.Money_Dialog = Dialog("MoneyDialog", canvas, "", false);
         var system = Obj("SystemDialog", canvas);
@@ -85,6 +86,23 @@ static partial class Scenes
         tutorial.Btn = Button("EventTutorialNext", tutorial.TutorialGroup, tutorial.ShowNextTutorial, "繼續");
         tutorial.Mask = Picture("Mask", tutorialObject, false).gameObject;
         return page;
+    }
+
+    // The native ad's frame: its parts show only when an ad has come; the mask fades at each load.
+    static void NativeAd(GameObject canvas)
+    {
+        var go = Obj("NativeAd", canvas);
+        var display = Add<MobPowerNativeDisplay>(go);
+        display.bg = Picture("Background", go, false);
+        display.iconImage = Picture("Icon", go, false);
+        display.coverImage = Picture("Cover", go, false);
+        display.Title = Label("Title", go);
+        display.Title.gameObject.SetActive(false);
+        display.Info_txt = Label("Info", go);
+        display.Info_txt.gameObject.SetActive(false);
+        display.Cat_Btn = Button("CallToAction", go, active: false).gameObject;
+        display.Cat_txt = Label("Text", display.Cat_Btn);
+        display.FadeMask = Picture("FadeMask", go);
     }
 
     static void MainGirl(GameObject canvas)

@@ -29,11 +29,10 @@ namespace UnityEngine
         public int height { get; }
     }
 
+    /// <summary>There is no renderer: a shader property set on a material has nothing to draw.</summary>
     public class Material : Object
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public void SetFloat(string property, float value) => floats[property] = value;
-        public float GetFloat(string property) => floats.TryGetValue(property, out var v) ? v : 0;
+        public void SetFloat(string property, float value) { }
     }
 
     public static class Resources

@@ -1,7 +1,6 @@
-// Stand-in for Unity's built-in components the scripts use: Animator (remembers its last trigger
-// and bools), AudioSource (prints what plays), SpriteRenderer, TextMesh and BoxCollider2D (taps).
+// Stand-in for Unity's built-in components the scripts use: Animator (remembers its last
+// trigger), AudioSource (prints what plays), SpriteRenderer, TextMesh and BoxCollider2D (taps).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -21,8 +20,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         /// <summary>The last trigger set, the state shown; for the host to print.</summary>
         public string state { get; private set; }
 
@@ -30,8 +27,8 @@ namespace UnityEngine
         public float speed { get; set; } = 1;
 
         public void SetTrigger(string name) => state = name;
-        public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
+        // Bools only steer transitions between animation clips, which are not played here.
+        public void SetBool(string name, bool value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
     }
 
@@ -40,15 +37,9 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
         public float volume { get; set; } = 1;
-        public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = true;
-            Say("play", clip);
-        }
-
-        public void Stop() => isPlaying = false;
+        public void Play() => Say("play", clip);
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip) => Say("sound", clip);
         public void PlayOneShot(AudioClip clip, float volumeScale) => Say("sound", clip);
 

@@ -150,10 +150,11 @@ namespace UnityEngine
             catch (Exception e) { Report(e); }
         }
 
+        // As Unity's console does, the exception is logged and the frame goes on.
         static void Report(Exception e)
         {
             Errors.Add(e);
-            Console.WriteLine("Exception: " + e);
+            Console.WriteLine($"Exception: {e.GetType().Name}: {e.Message} (in {e.TargetSite?.DeclaringType?.Name}.{e.TargetSite?.Name})");
         }
 
         /// <summary>Awake then OnEnable for the behaviours below root that have just become active.</summary>
@@ -264,11 +265,11 @@ namespace UnityEngine
             for (var t = component.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || f.IsNotSerialized || f.GetValue(component) != null) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(component) != null) continue;
                     var ft = f.FieldType;
                     if (ft.IsArray) f.SetValue(component, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(component, Activator.CreateInstance(ft));
-                    else if (ft.IsClass && !ft.IsGenericType && (ft.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Object).IsAssignableFrom(ft) && !typeof(System.Delegate).IsAssignableFrom(ft)
+                    else if (ft.IsClass && !ft.IsGenericType && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && !typeof(System.Delegate).IsAssignableFrom(ft)
                              && ft.GetConstructor(Type.EmptyTypes) != null)
                         f.SetValue(component, Activator.CreateInstance(ft));
                 }
