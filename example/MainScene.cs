@@ -1,5 +1,5 @@
-// The Main scene: the top bar, the story and work buttons, the main girl, the illustrated book,
-// the settings and the dialogs.
+// The Main scene: the top bar, the story, work and event buttons, the event page, the main girl,
+// the illustrated book, the settings, the native ad and the dialogs.
 using UnityEngine;
 using UnityEngine.UI;
 using static Ui;

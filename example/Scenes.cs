@@ -1,7 +1,6 @@
 // The scenes in build order, as the editor's scene files would hold them: each builder makes the
 // objects, sets the Inspector values the scripts read but never set, and wires the buttons.
 using UnityEngine;
-using UnityEngine.UI;
 using static Ui;
 
 static partial class Scenes
@@ -80,6 +79,4 @@ static partial class Scenes
         ui.Progress_txt = Label("Progress", bar);
         ui.Progress_bar = Picture("ProgressBar", bar);
     }
-
-
 }

@@ -60,8 +60,7 @@ public class EventPageTests : GameTest
         Assert.Same(Find<StoryDataControl>().Common_StoryData_List[2].StoryData_List, Find<StoryControl>().StoryPlayer_Data.Story_Data);
         Assert.Equal(new[] { 1, 2, 0, 0, 0, 0, 0, 0 }, Data.LocalGameCharacterData_Arr[0].LocalEventData_List.Select(c => c.SelectStatus));
         Assert.Equal((300, 400), (Player.Money, Player.Achievement));
-        for (var i = 0; i < 100 && Application.loadedLevelName == "Story"; i++)
-            Do(Find<StorySelectControl>() != null ? "click SelectB" : "key Space");
+        FinishStory("SelectB");
         Assert.Equal((2, 3), (Player.StoryIndex, Player.Chapter));
     }
 

@@ -41,6 +41,12 @@ public abstract class GameTest : IDisposable
     protected static void PlayStory(string option = "SelectA")
     {
         Do("click StoryButton", "wait 0.5");
+        FinishStory(option);
+    }
+
+    /// <summary>Plays the story that is on to its end, picking option at its choice, back to Main.</summary>
+    protected static void FinishStory(string option = "SelectA")
+    {
         Assert.Equal("Story", Application.loadedLevelName);
         for (var i = 0; i < 300 && Application.loadedLevelName == "Story"; i++)
             Do(Find<StorySelectControl>() != null ? "click " + option : "key Space");

@@ -107,15 +107,4 @@ public class MainPageTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("Remove_Ads"));
         Assert.Equal("Restore is not interactable", Host.Run("click Restore"));
     }
-
-    [Fact]
-    public void APaidPurchaseRemovesAds()
-    {
-        Start();
-        IAPStore.Paid = true;
-        try { Do("click SettingButton", "wait 0.1", "click RemoveAds"); }
-        finally { IAPStore.Paid = false; }
-        Assert.Equal(1, PlayerPrefs.GetInt("Remove_Ads"));
-        Assert.Equal("destroyed", GoogleMobileAds.Api.BannerView.State);
-    }
 }

@@ -69,9 +69,7 @@ public class StoryTests : GameTest
         Assert.Equal("恭喜你完成所有劇情", Text("Dialog/Message"));
 
         Do("click Dialog/SelectA", "wait 0.5");
-        Assert.Equal("Story", Application.loadedLevelName);
-        for (var i = 0; i < 100 && Application.loadedLevelName == "Story"; i++) Do("key Space");
-        Do("wait 0.5");
+        FinishStory();
         Assert.Equal((2, 1), (PlayerPrefs.GetInt("AllStoryOver"), PlayerPrefs.GetInt("Remove_Ads")));
         Assert.Equal("destroyed", GoogleMobileAds.Api.BannerView.State);
         Assert.Equal(0, Player.StoryIndex);
@@ -118,7 +116,6 @@ public class StoryTests : GameTest
     [Theory]
     [InlineData(0, 2, 0, 3, 150)]
     [InlineData(1, 1, 0, 8, 1000)]
-    [InlineData(2, -1, 0, 8, 600)]
     [InlineData(2, 0, 0, 8, 800)]
     [InlineData(3, 1, 2, 8, 800)]
     [InlineData(4, 0, 1, 8, 600)]

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: the host registers scenes (in build order) and prefab
-// factories, loads the first scene and runs frames. It calls the scripts' Awake, OnEnable, Start,
+// factories, loads the first scene and runs frames. It calls the scripts' Awake, Start,
 // FixedUpdate, Update, OnLevelWasLoaded and OnMouseDown as Unity does, steps coroutines on
 // simulated time and carries out deferred Destroy and scene loads at the end of a frame.
 using System;
@@ -41,7 +41,7 @@ namespace UnityEngine
         /// <summary>Raised by Reset, so that plug-in stand-ins drop their singletons.</summary>
         public static event Action Resetting;
 
-        public static Scene CurrentScene { get; private set; }
+        internal static Scene CurrentScene { get; private set; }
 
         /// <summary>The live scene objects (persistent ones included), in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
@@ -97,12 +97,11 @@ namespace UnityEngine
         }
 
         /// <summary>A tap: OnMouseDown on the scripts of an active object with an enabled BoxCollider2D.</summary>
-        public static bool Tap(GameObject g)
+        public static void Tap(GameObject g)
         {
             var collider = g.GetComponent<BoxCollider2D>();
-            if (!g.activeInHierarchy || collider == null || !collider.enabled) return false;
+            if (!g.activeInHierarchy || collider == null || !collider.enabled) return;
             foreach (var b in g.components.OfType<MonoBehaviour>().ToArray()) Call(b, "OnMouseDown");
-            return true;
         }
 
         static IEnumerable<MonoBehaviour> LiveBehaviours() =>
@@ -157,22 +156,15 @@ namespace UnityEngine
             Console.WriteLine($"Exception: {e.GetType().Name}: {e.Message} (in {e.TargetSite?.DeclaringType?.Name}.{e.TargetSite?.Name})");
         }
 
-        /// <summary>Awake then OnEnable for the behaviours below root that have just become active.</summary>
+        /// <summary>Awake, in hierarchy order, for the behaviours below root that are active for the first time.</summary>
         internal static void Awaken(GameObject root)
         {
             if (building > 0 || root.destroyed || !root.activeInHierarchy || !objects.Contains(HierarchyRoot(root))) return;
-            var list = root.Hierarchy(false).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
-            foreach (var b in list)
+            foreach (var b in root.Hierarchy(false).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray())
                 if (!b.awoken && b.gameObject.activeInHierarchy)
                 {
                     b.awoken = true;
                     Call(b, "Awake");
-                }
-            foreach (var b in list)
-                if (b.awoken && !b.enableCalled && b.enabled && b.gameObject.activeInHierarchy)
-                {
-                    b.enableCalled = true;
-                    Call(b, "OnEnable");
                 }
         }
 

@@ -23,14 +23,12 @@ namespace UnityEngine
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Instantiate((GameObject)(Object)original);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = Engine.Instantiate((GameObject)(Object)original);
+            var copy = Engine.Instantiate(original);
             copy.transform.position = position;
             copy.transform.localRotation = rotation;
-            return (T)(Object)copy;
+            return copy;
         }
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
@@ -115,7 +113,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, enableCalled, started;
+        internal bool awoken, started;
         internal Action update, fixedUpdate;
         internal bool bound;
 
