@@ -10,6 +10,8 @@ using UnityEngine.UI;
 
 public static class Host
 {
+    public const string Usage = "commands: show, click NAME[#N], tap NAME[#N], key NAME, wait SECONDS, quit";
+
     /// <summary>Starts the game afresh on Title, saving in saveDir (null: the default folder).</summary>
     public static void Start(string saveDir)
     {
@@ -36,8 +38,8 @@ public static class Host
                 if (Enum.TryParse(arg, out KeyCode key)) Engine.Frame(() => Engine.HoldKey(key));
                 else report = "no key named " + arg;
                 break;
-            case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-            default: report = "commands: show, click NAME[#N], tap NAME[#N], key NAME, wait SECONDS, quit"; break;
+            case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds): Wait(seconds); break;
+            default: report = Usage; break;
         }
         return report;
     }

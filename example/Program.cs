@@ -8,7 +8,7 @@ static class Program
     {
         var save = Array.IndexOf(args, "--save");
         Host.Start(save >= 0 && save + 1 < args.Length ? args[save + 1] : null);
-        Console.WriteLine("commands: show, click NAME[#N], tap NAME[#N], key NAME, wait SECONDS, quit");
+        Console.WriteLine(Host.Usage);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
