@@ -8,7 +8,6 @@ public class WorkTests : GameTest
 {
     static List<GuestClass> Guests => Find<GuestPool>().Guest_List.Where(g => g.activeSelf).Select(g => g.GetComponent<GuestClass>()).ToList();
     static string Kind(GuestClass guest) => ((AnimatorOverrideController)guest.GetComponent<Animator>().runtimeAnimatorController).runtimeAnimatorController.name;
-    static int Seconds(DateTime time) => (int)(time - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds;
 
     void ToWork() => Do("click WorkButton", "wait 1");
 
@@ -55,7 +54,8 @@ public class WorkTests : GameTest
         Start();
         Data.IsFirst = false;
         Data.TempGuestList = Enumerable.Range(0, 4).Select(i => new WorkGuestData { Type = i % 3, Pos_X = "0.5", Pos_Y = "-1.0", Pos_Z = "0.0" }).ToList();
-        Player.WorkTime = (Seconds(DateTime.Now) - 65).ToString();
+        Data.SavePlayerWorkTime();
+        Player.WorkTime = (int.Parse(Player.WorkTime) - 65).ToString();
         ToWork();
         Assert.Equal(12, Guests.Count);
         Do("wait 30");
