@@ -49,7 +49,7 @@ public class EventPageTests : GameTest
     {
         Start();
         Chose("ABAB");
-        (Player.Money, Player.Achievement, Player.StoryIndex) = (300, 400, 3);
+        (Player.Money, Player.Achievement, Player.StoryIndex) = (500, 400, 19);
         OpenEventPage();
         Do("click ModeToggle", "click A", "click B#2", "click Confirm");
         Assert.Equal("觀看影片可以回到這個時點，要前往嗎?", Obj("EventDialog/Message").GetComponent<Text>().text);
@@ -57,11 +57,12 @@ public class EventPageTests : GameTest
         Assert.Equal("Main", Application.loadedLevelName);
         Do("wait 1");
         Assert.Equal("Story", Application.loadedLevelName);
-        Assert.Same(Find<StoryDataControl>().Common_StoryData_List[2].StoryData_List, Find<StoryControl>().StoryPlayer_Data.Story_Data);
+        Assert.Same(Find<StoryDataControl>().Common_StoryData_List[10].StoryData_List, Find<StoryControl>().StoryPlayer_Data.Story_Data);
         Assert.Equal(new[] { 1, 2, 0, 0, 0, 0, 0, 0 }, Data.LocalGameCharacterData_Arr[0].LocalEventData_List.Select(c => c.SelectStatus));
-        Assert.Equal((300, 400), (Player.Money, Player.Achievement));
-        FinishStory("SelectB");
-        Assert.Equal((2, 3), (Player.StoryIndex, Player.Chapter));
+        Assert.Equal((500, 400), (Player.Money, Player.Achievement));
+        FinishStory();
+        for (var i = 0; i < 4; i++) PlayStory("SelectB");
+        Assert.Equal((14, 3, 2), (Player.StoryIndex, Player.Chapter, Data.LocalGameCharacterData_Arr[0].LocalEventData_List[2].SelectStatus));
     }
 
     [Fact]

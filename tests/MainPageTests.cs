@@ -53,9 +53,9 @@ public class MainPageTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, 3, 0, 0, "打烊後的店好安靜。", 1f)]
-    [InlineData(1, 2, 0, 0, "明天小櫻就要出發了。", 0.5f)]
-    [InlineData(2, 1, 0, 0, "雪乃要去留學了？", 1f)]
+    [InlineData(0, 15, 0, 0, "打烊後的店好安靜。", 1f)]
+    [InlineData(1, 10, 0, 0, "明天小櫻就要出發了。", 0.5f)]
+    [InlineData(2, 5, 0, 0, "雪乃要去留學了？", 1f)]
     [InlineData(1, 2, 2, 1, "小櫻寄信來了。", 0.5f)]
     [InlineData(2, 1, 2, 2, "雪乃的明信片到了。", 0.5f)]
     [InlineData(4, 0, 1, 2, "凜每天都來店裡。", 1f)]

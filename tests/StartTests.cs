@@ -39,7 +39,7 @@ public class StartTests : GameTest
     {
         Start();
         Data.CharacherScore = new[] { 0, 1, 3, 1, 0 };
-        Data.SaveStoryData(new StoryPlayerData { Character_Index = 0, Story_Index = 7 });
+        Data.SaveStoryData(new StoryPlayerData { Character_Index = 0, Story_Index = 39 });
         Assert.Equal(2, Player.CharacherIndex);
         Assert.Equal(-1, Player.StoryIndex);
         Assert.True(Data.LocalGameCharacterData_Arr[2].IsOpen);
@@ -54,8 +54,8 @@ public class StartTests : GameTest
         Data.SaveStoryData(new StoryPlayerData { Character_Index = 3, Story_Index = 0 });
         Assert.Equal((3, 0, 0, 0), (Player.CharacherIndex, Player.StoryIndex, Player.IsEnd, Player.CharacherOver));
         Data.LocalGameCharacterData_Arr[3].LocalEventData_List[1].SelectStatus = 2;
-        Data.SaveStoryData(new StoryPlayerData { Character_Index = 3, Story_Index = 1 });
-        Assert.Equal((3, 1, 2, 1), (Player.CharacherIndex, Player.StoryIndex, Player.IsEnd, Player.CharacherOver));
+        Data.SaveStoryData(new StoryPlayerData { Character_Index = 3, Story_Index = 9 });
+        Assert.Equal((3, 9, 2, 1), (Player.CharacherIndex, Player.StoryIndex, Player.IsEnd, Player.CharacherOver));
     }
 
     [Fact]

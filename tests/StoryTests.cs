@@ -31,8 +31,10 @@ public class StoryTests : GameTest
         Assert.Equal(("Girl_Main", "Girl_Main_0"), (Sprite("Character"), Sprite("Expression")));
         Assert.Equal("【小鈴】", Text("Name"));
         Assert.Null(Obj("View"));
+        FinishStory();
+        Assert.Equal((0, 80), (Player.StoryIndex, Player.Money));
 
-        Do("click Screen", "click Screen");
+        Do("click StoryButton", "wait 0.5", "key Space");
         Assert.Equal("【店長】", Text("Name"));
         Assert.NotNull(Obj("CharacterFade"));
         Do("click Screen", "click Screen");
@@ -40,8 +42,11 @@ public class StoryTests : GameTest
         Assert.NotEqual(Vector3.zero, Obj("DialogBox").transform.localPosition);
         Do("wait 1");
         Assert.Equal(Vector3.zero, Obj("DialogBox").transform.localPosition);
+        FinishStory();
+        PlayStory();
+        PlayStory();
 
-        Do("click Screen", "click Screen", "click Screen", "click Screen");
+        Do("click StoryButton", "wait 0.5", "key Space", "click Screen");
         Assert.Equal(("先招呼小櫻", "先招呼雪乃"), (Text("SelectA/Text"), Text("SelectB/Text")));
         Do("click SelectB", "key Space");
         Assert.Equal("……謝謝，我只是來買本書。", Text("Dialog"));
@@ -52,8 +57,7 @@ public class StoryTests : GameTest
 
         Do("click Screen", "wait 1");
         Assert.Equal("Main", Application.loadedLevelName);
-        Assert.Equal(0, Player.StoryIndex);
-        Assert.Equal(80, Player.Money);
+        Assert.Equal((4, 0), (Player.StoryIndex, Player.Money));
     }
 
     [Fact]
@@ -93,20 +97,26 @@ public class StoryTests : GameTest
     public void TheCommonRouteEndsInTheRouteItsChoicesFavour()
     {
         Start();
-        Player.Money = 5000;
-        for (var i = 0; i < 8; i++) PlayStory();
+        Player.Money = 20000;
+        for (var i = 0; i < 40; i++)
+        {
+            PlayStory();
+            var show = Host.Show();
+            if (i < 39) Assert.Contains($"TopBar/Chapter: 第 {i / 5 + 1} 章\nCanvas/TopBar/ChapterName: {Find<EventDataControl>().CharacterEvent_Arr[0].ChapterData_List[i / 5].Chapter}\nCanvas/TopBar/Progress: {i % 5 * 25}/100\n", show);
+        }
         Assert.Equal((1, -1), (Player.CharacherIndex, Player.StoryIndex));
         Assert.True(Data.LocalGameCharacterData_Arr[1].IsOpen);
         Assert.Equal(new[] { 0, 4, 2, 2, 0 }, Data.CharacherScore);
-        PlayStory();
-        Assert.Equal((1, 0, 0), (Player.CharacherIndex, Player.StoryIndex, Player.CharacherOver));
+        for (var i = 0; i < 11; i++) PlayStory();
+        Assert.Equal((1, 10, 0), (Player.CharacherIndex, Player.StoryIndex, Player.CharacherOver));
+        Assert.Contains("TopBar/Chapter: 第 3 章\nCanvas/TopBar/ChapterName: 最後的春天\nCanvas/TopBar/Progress: 0/100\n", Host.Show());
     }
 
     [Fact]
     public void AHeroinesLastChoicePicksHerEndingStory()
     {
         Start();
-        (Player.Money, Player.CharacherIndex, Player.StoryIndex) = (5000, 3, 0);
+        (Player.Money, Player.CharacherIndex, Player.StoryIndex) = (5000, 3, 8);
         PlayStory("SelectB");
         Assert.Equal((2, 1), (Player.IsEnd, Player.CharacherOver));
         Do("click StoryButton", "wait 0.5");
@@ -115,8 +125,8 @@ public class StoryTests : GameTest
 
     [Theory]
     [InlineData(0, 2, 0, 3, 150)]
-    [InlineData(1, 1, 0, 8, 1000)]
-    [InlineData(2, 0, 0, 8, 800)]
+    [InlineData(1, 11, 0, 8, 1000)]
+    [InlineData(2, 4, 0, 8, 800)]
     [InlineData(3, 1, 2, 8, 800)]
     [InlineData(4, 0, 1, 8, 600)]
     public void StoriesArePricedByRouteChapterAndEnding(int character, int storyIndex, int isEnd, int chapter, int price)
@@ -144,10 +154,10 @@ public class StoryTests : GameTest
     public void TheNextStoryFollowsTheSavedOneAndRecordsItsOwnChoice()
     {
         Start();
-        (Player.Money, Player.StoryIndex) = (5000, 2);
+        (Player.Money, Player.StoryIndex) = (5000, 18);
         Story.SetStoryData();
-        Assert.Equal((3, 3, 3), (Story.StoryPlayer_Data.Story_Index, Story.StoryPlayer_Data.Chapter, Story.StoryPlayer_Data.SelectEventIndex));
-        (Player.CharacherIndex, Player.StoryIndex) = (4, -1);
+        Assert.Equal((19, 3, 3), (Story.StoryPlayer_Data.Story_Index, Story.StoryPlayer_Data.Chapter, Story.StoryPlayer_Data.SelectEventIndex));
+        (Player.CharacherIndex, Player.StoryIndex) = (4, 3);
         PlayStory("SelectB");
         Assert.Equal(2, Data.LocalGameCharacterData_Arr[4].LocalEventData_List[0].SelectStatus);
         Assert.Equal(0, Data.LocalGameCharacterData_Arr[0].LocalEventData_List[3].SelectStatus);
