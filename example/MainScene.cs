@@ -11,18 +11,14 @@ static partial class Scenes
         var page = Obj("MainPage");
         var mainPage = Add<MainPageControl>(page);
         var canvas = Obj("Canvas");
-        var fade = Fade(canvas, "Work");
+        Fade(canvas, "Work");
 
         TopBar(canvas);
         var eventPage = EventPage(canvas);
         var again = Button("AgainButton", canvas, () => eventPage.SetActive(true), "時光回溯");
         var story = Button("StoryButton", canvas, mainPage.ClickStory, "劇情");
         Add<StoryButtonControl>(story.gameObject).AgainBtn = again.gameObject;
-        Button("WorkButton", canvas, () =>
-        {
-            Object.FindObjectOfType<BGMControl>().SetBGM("BGM_05");
-            fade.FadeOut();
-        }, "去打工");
+        Button("WorkButton", canvas, mainPage.ClickWork, "去打工");
 
         MainGirl(canvas);
         IllustratedPage(canvas);

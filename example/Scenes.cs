@@ -27,7 +27,7 @@ static partial class Scenes
         // Common chapters 0-7, then the routes' chapters and the endings.
         Add<StoryControl>("StoryControl", singleton).Price_Arr = new[] { 20, 50, 100, 150, 200, 300, 400, 500, 600, 800, 1000 };
         var bgm = Obj("BGM", singleton);
-        Add<AudioSource>(bgm);
+        Add<AudioSource>(bgm).clip = Resources.Load<AudioClip>("Audio/BGM/BGM_02");
         Add<BGMControl>(bgm);
         var audio = Obj("Audio", singleton);
         Add<AudioSource>(audio);

@@ -9,7 +9,7 @@ static partial class Scenes
     static void WorkScene()
     {
         var canvas = Obj("Canvas");
-        var fade = Fade(canvas, "Main");
+        Fade(canvas, "Main");
         TopBar(canvas);
 
         var player = Obj("Player");
@@ -23,7 +23,7 @@ static partial class Scenes
         playerControl.AchievementGet_Display = GetDisplay("AchievementGet", new Vector3(1, 2, 0), new Vector3(1, 3, 0));
 
         // WorkTimeDataControl starts before GuestControl, which asks it for the time away.
-        Add<WorkTimeDataControl>("WorkTimeDataControl", null);
+        var workTime = Add<WorkTimeDataControl>("WorkTimeDataControl", null);
         Add<GuestPool>("GuestPool", null);
         Add<RandomHelperControl>("RandomHelperControl", null);
         var doors = new[] { Obj("LeftDoor").transform, Obj("RightDoor").transform };
@@ -77,14 +77,7 @@ static partial class Scenes
         specialGuest.Dialog_Arr = new[] { offer, coupon };
         Add<SpecialGuestControl>("SpecialGuestControl", null).SpecialGuest = specialGuest;
 
-        Button("BackButton", canvas, () =>
-        {
-            var data = Object.FindObjectOfType<LocalDataControl>();
-            data.SaveTempGuestList();
-            data.SavePlayerWorkTime();
-            Object.FindObjectOfType<BGMControl>().SetBGM("BGM_02");
-            fade.FadeOut();
-        }, "回店裡");
+        Button("BackButton", canvas, workTime.BackMain, "回店裡");
     }
 
     // A floating "+value" label over the player, hidden until something is earned.

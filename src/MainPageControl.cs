@@ -1,6 +1,7 @@
 /*
  * The main page: at start it shows the all-over or the round-over message; the story button buys
- * the next story when the money covers its price; ChangeScene fades out to a scene by build index.
+ * the next story when the money covers its price; ClickWork goes to Work with its music;
+ * ChangeScene fades out to a scene by build index.
  */
 using UnityEngine;
 
@@ -31,6 +32,12 @@ public class MainPageControl : MonoBehaviour
         SenceFadeEffect _SenceFade_Effect = FindObjectOfType<SenceFadeEffect>();
         _SenceFade_Effect.SceneName = Scene_Arr[_Index];
         _SenceFade_Effect.FadeOut();
+    }
+
+    public void ClickWork()
+    {
+        FindObjectOfType<BGMControl>().SetBGM("BGM_05");
+        ChangeScene(3);
     }
 
     public void JumpToAllOverStroy()

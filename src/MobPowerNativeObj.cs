@@ -33,7 +33,7 @@ public class MobPowerNativeObj : MonoBehaviour
         if (Timer >= 90) // 90秒 一次
         {
             Timer = 0;
-            loadNative();
+            if (PlayerPrefs.GetInt ("Remove_Ads") == 0) loadNative();
           
         }
     }

@@ -72,6 +72,6 @@ public class WorkItemControl : MonoBehaviour {
 		WorkBuff_Timer.SetBuff(ItemIndex);
 
 		UI_Control.RestDisplay();
-		ItemNum.text="擁有數量："+LocalData_Control.Player_Data.Product+"張";
+		SetItemIndex(ItemIndex);
 	}
 }

@@ -1,6 +1,6 @@
 /*
  * Compares the saved work timestamp with the current time so that guests can be spawned for the
- * time the player was away.
+ * time the player was away. BackMain saves the guests and the time on leaving and returns to Main.
  */
 using UnityEngine;
 using System;
@@ -22,6 +22,13 @@ public class WorkTimeDataControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
+	}
+
+	public void BackMain(){
+		LocalData_Control.SaveTempGuestList();
+		LocalData_Control.SavePlayerWorkTime();
+		FindObjectOfType<BGMControl>().SetBGM("BGM_02");
+		FindObjectOfType<SenceFadeEffect>().FadeOut();
 	}
 
 	public void GetCurrentTime(){

@@ -54,7 +54,7 @@ public class AdsAudioTests : GameTest
     [Fact]
     public void MusicCrossFadesBetweenScenesWhichFadeAndSoundsPlayByName()
     {
-        Start();
+        Assert.Contains("[BGM] play BGM_02\n", Printed(() => Start()));
         var mask = Obj("Fade").GetComponent<Image>();
         Assert.Equal(0, mask.fillAmount);
         Do("click WorkButton", "wait 0.1");
@@ -97,6 +97,7 @@ public class AdsAudioTests : GameTest
         PlayerPrefs.SetInt(pref, value);
         Start();
         Assert.Equal("none", BannerView.State);
+        Do("wait 95");
     }
 
     [Fact]
@@ -105,7 +106,7 @@ public class AdsAudioTests : GameTest
         Start();
         Find<BGMControl>().SetBGM("BGM_03");
         Do("wait 0.5");
-        Assert.Null(Music.clip);
+        Assert.Equal("BGM_02", Music.clip.name);
         Assert.InRange(Music.volume, 0.01f, 0.2f);
         Do("wait 0.7");
         Assert.Equal("BGM_03", Music.clip.name);

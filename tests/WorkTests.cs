@@ -164,6 +164,7 @@ public class WorkTests : GameTest
         Do("wait 0.1", "click UseButton");
         Assert.Equal(0, Player.Achievement);
         Assert.Equal(1, Find<WorkBuffTimer>().Workbuff);
+        Assert.Contains("ItemNum: 消耗業績：800\n", Host.Show());
         Do("click Tab2");
         Assert.Contains("ItemNum: 擁有數量：0張\n", Host.Show());
     }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's built-in components the scripts use: Animator (remembers its last
-// trigger), AudioSource (prints what plays), SpriteRenderer, TextMesh and BoxCollider2D (taps).
+// trigger), AudioSource (prints what plays, plays its clip on awake), SpriteRenderer, TextMesh and BoxCollider2D (taps).
 using System;
 
 namespace UnityEngine
@@ -37,6 +37,9 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
         public float volume { get; set; } = 1;
+
+        // Play On Awake, Unity's default: a source that holds a clip plays it when it wakes.
+        void Awake() { if (clip != null) Play(); }
 
         public void Play() => Say("play", clip);
         public void Stop() { }

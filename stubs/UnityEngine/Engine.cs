@@ -134,7 +134,7 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
-        static void Call(MonoBehaviour b, string name, params object[] args)
+        static void Call(Behaviour b, string name, params object[] args)
         {
             var m = Method(b.GetType(), name, args.Length);
             if (m == null) return;
@@ -160,7 +160,7 @@ namespace UnityEngine
         internal static void Awaken(GameObject root)
         {
             if (building > 0 || root.destroyed || !root.activeInHierarchy || !objects.Contains(HierarchyRoot(root))) return;
-            foreach (var b in root.Hierarchy(false).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray())
+            foreach (var b in root.Hierarchy(false).SelectMany(g => g.components.OfType<Behaviour>()).ToArray())
                 if (!b.awoken && b.gameObject.activeInHierarchy)
                 {
                     b.awoken = true;

@@ -109,11 +109,12 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
+        internal bool awoken;
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool started;
         internal Action update, fixedUpdate;
         internal bool bound;
 
