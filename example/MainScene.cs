@@ -76,11 +76,7 @@ static partial class Scenes
 
         var tutorialObject = Obj("EventTutorial", page);
         var tutorial = Add<EventTutorialControl>(tutorialObject);
-        tutorial.TutorialGroup = Obj("EventTutorialGroup", tutorialObject, false);
-        tutorial.Pic = Picture("Pic", tutorial.TutorialGroup);
-        tutorial.Txt = Label("Txt", tutorial.TutorialGroup);
-        tutorial.Btn = Button("EventTutorialNext", tutorial.TutorialGroup, tutorial.ShowNextTutorial, "繼續");
-        tutorial.Mask = Picture("Mask", tutorialObject, false).gameObject;
+        (tutorial.TutorialGroup, tutorial.Pic, tutorial.Txt, tutorial.Btn, tutorial.Mask) = Tutorial(tutorialObject, "Event", tutorial.ShowNextTutorial);
         return page;
     }
 

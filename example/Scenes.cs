@@ -59,13 +59,9 @@ static partial class Scenes
     {
         var go = Obj("FirstTutorial", parent);
         var tutorial = Add<FirstTutorialControl>(go);
-        tutorial.TutorialGroup = Obj("TutorialGroup", go, false);
-        tutorial.Pic = Picture("Pic", tutorial.TutorialGroup);
-        tutorial.Txt = Label("Txt", tutorial.TutorialGroup);
-        tutorial.Btn = Button("TutorialNext", tutorial.TutorialGroup, tutorial.ShowNextTutorial, "繼續");
+        (tutorial.TutorialGroup, tutorial.Pic, tutorial.Txt, tutorial.Btn, tutorial.Mask) = Tutorial(go, "", tutorial.ShowNextTutorial);
         tutorial.ToWork_Button = Button("ToWork", tutorial.TutorialGroup, tutorial.Action_0_Click, "去打工", false);
         tutorial.BackMain_Button = Button("BackMain", tutorial.TutorialGroup, tutorial.Action_2_Click, "回店裡", false);
-        tutorial.Mask = Picture("Mask", go, false).gameObject;
     }
 
     static void TopBar(GameObject canvas)

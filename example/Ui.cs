@@ -59,6 +59,13 @@ static class Ui
         return dialog;
     }
 
+    /// <summary>A tutorial's parts: its group, hidden, with a picture, a text and the next button, then a mask.</summary>
+    public static (GameObject, Image, Text, Button, GameObject) Tutorial(GameObject go, string prefix, UnityAction next)
+    {
+        var group = Obj(prefix + "TutorialGroup", go, false);
+        return (group, Picture("Pic", group), Label("Txt", group), Button(prefix + "TutorialNext", group, next, "繼續"), Picture("Mask", go, false).gameObject);
+    }
+
     public static SenceFadeEffect Fade(GameObject canvas, string sceneName)
     {
         var go = Obj("Fade", canvas);

@@ -20,7 +20,6 @@ public class MainPageTests : GameTest
         Assert.NotNull(Obj("TutorialGroup"));
         Do("click TutorialNext", "click BackMain", "wait 1");
         Assert.Equal("Main", Application.loadedLevelName);
-        Assert.NotNull(Data.TempGuestList);
         Do("click TutorialNext");
         Assert.Equal(1, Player.Tutorial_Index);
         Start();

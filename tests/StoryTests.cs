@@ -106,6 +106,7 @@ public class StoryTests : GameTest
         }
         Assert.Equal((1, -1), (Player.CharacherIndex, Player.StoryIndex));
         Assert.True(Data.LocalGameCharacterData_Arr[1].IsOpen);
+        Assert.Equal(1, Data.Girl_Illustrated_Data[1].Status);
         Assert.Equal(new[] { 0, 4, 2, 2, 0 }, Data.CharacherScore);
         for (var i = 0; i < 11; i++) PlayStory();
         Assert.Equal((1, 10, 0), (Player.CharacherIndex, Player.StoryIndex, Player.CharacherOver));

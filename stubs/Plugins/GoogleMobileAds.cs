@@ -17,9 +17,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public AdSize(int width, int height) { Width = width; Height = height; }
-        public int Width { get; }
-        public int Height { get; }
+        public AdSize(int width, int height) { }
         public static readonly AdSize SmartBanner = new AdSize(-1, -2);
     }
 
@@ -27,62 +25,59 @@ namespace GoogleMobileAds.Api
     public class AdFailedToLoadEventArgs : EventArgs { }
     public class CustomNativeEventArgs : EventArgs { }
 
-    public class RewardBasedVideoAd
+    /// <summary>A rewarded video or interstitial: loaded when asked; Show unloads it and raises its events in order.</summary>
+    public abstract class FullScreenAd
+    {
+        bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        protected void Load()
+        {
+            loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded() => loaded;
+
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            Play();
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected virtual void Play() { }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
     {
         static RewardBasedVideoAd instance;
-        bool loaded;
 
         static RewardBasedVideoAd() { Engine.Resetting += () => instance = null; }
 
         public static RewardBasedVideoAd Instance => instance ?? (instance = new RewardBasedVideoAd());
 
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdStarted, OnAdLeavingApplication;
         public event EventHandler<Reward> OnAdRewarded;
 
-        public void LoadAd(AdRequest request, string adUnitId)
-        {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request, string adUnitId) => Load();
 
-        public bool IsLoaded() => loaded;
-
-        public void Show()
+        protected override void Play()
         {
-            if (!loaded) return;
-            loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward());
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 
-    public class InterstitialAd
+    public class InterstitialAd : FullScreenAd
     {
-        bool loaded;
-
         public InterstitialAd(string adUnitId) { }
 
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-
-        public void LoadAd(AdRequest request)
-        {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded() => loaded;
-
-        public void Show()
-        {
-            if (!loaded) return;
-            loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request) => Load();
     }
 
     public class BannerView
@@ -95,7 +90,7 @@ namespace GoogleMobileAds.Api
         // The position is the game's AdPosition value; it is only printed.
         readonly string where;
 
-        public BannerView(string adUnitId, AdSize adSize, Enum position) { where = position + " " + adSize.Width + "x" + adSize.Height; }
+        public BannerView(string adUnitId, AdSize adSize, Enum position) { where = position.ToString(); }
 
         public void LoadAd(AdRequest request) => Set("loaded");
         public void Show() => Set("shown");

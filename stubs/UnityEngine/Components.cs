@@ -52,7 +52,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Behaviour
     {
-        public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
     }
 

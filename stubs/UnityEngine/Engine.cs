@@ -177,7 +177,7 @@ namespace UnityEngine
         static void LoadSceneNow(int index)
         {
             foreach (var g in objects.Where(g => g.transform.parent == null && !g.persistent).ToArray()) DestroyNow(g);
-            CurrentScene = new Scene(scenes[index].name, index);
+            CurrentScene = new Scene(scenes[index].name);
             var first = !anySceneLoaded;
             anySceneLoaded = true;
             building++;
@@ -255,9 +255,9 @@ namespace UnityEngine
         internal static void SetSerializedDefaults(Component component)
         {
             for (var t = component.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(component) != null) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(component) != null) continue;
                     var ft = f.FieldType;
                     if (ft.IsArray) f.SetValue(component, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(component, Activator.CreateInstance(ft));

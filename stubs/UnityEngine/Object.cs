@@ -44,8 +44,6 @@ namespace UnityEngine
         internal bool persistent;
         internal string prefabPath;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;

@@ -20,7 +20,6 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static string loadedLevelName => Engine.CurrentScene.name;
         public static void LoadLevel(string name) => Engine.RequestScene(Engine.SceneIndex(name));
-        public static void LoadLevel(int index) => Engine.RequestScene(index);
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
 
         public static string persistentDataPath
@@ -76,7 +75,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 0.02f;
-        public static float time { get; internal set; }
+        internal static float time;
     }
 
     public enum KeyCode { Space }
@@ -99,7 +98,6 @@ namespace UnityEngine
 
     public class UnityException : Exception { }
 
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -138,9 +136,8 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        public Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        public Scene(string name) { this.name = name; }
         public string name { get; }
-        public int buildIndex { get; }
     }
 
     public static class SceneManager

@@ -19,7 +19,7 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1;
         public int fillOrigin { get; set; }
-        public Material material { get; set; } = new Material();
+        public Material material { get; } = new Material();
     }
 
     public class Outline : MonoBehaviour
@@ -34,10 +34,9 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        Image targetImage;
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
-        public Image image { get => targetImage ?? GetComponent<Image>(); set => targetImage = value; }
+        public Image image => GetComponent<Image>();
     }
 
     public class Toggle : Selectable
