@@ -113,6 +113,7 @@ public class CharacterEventControl : MonoBehaviour {
                 Ads_Control.ShowRewardedAd(Event_Action);
             } else {
                 AdsFial_Dialog.SetMessage();
+                return;
             }
         }
 

@@ -41,6 +41,8 @@ public class GuestPool : MonoBehaviour
 
         Guest_temp =  Instantiate(Guest_Prefabs, Vector3.zero, Quaternion.identity);
         Guest_temp.transform.SetParent(this.transform);
+        Guest_List.Add(Guest_temp);
+        OverrideAnimationClip(GetEffectiveController(Anim_Arr[_Index]),Guest_temp);
          return Guest_temp;
     }
 

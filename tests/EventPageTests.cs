@@ -145,12 +145,16 @@ public class EventPageTests : GameTest
         OpenEventPage();
         Do("click ModeToggle", "click A", "click Confirm", "click EventDialog/SelectB");
         Assert.False(Shown("EventDialog"));
+        Do("click Confirm", "click EventDialog/SelectA");
         Find<AdsControl>().Ads_Arr = new AdsClass[0];
-        Do("click Confirm");
+        Do("click EventDialog/SelectA");
+        Assert.True(Shown("NoAdDialog"));
+        Do("click NoAdDialog/SelectA", "click Confirm");
         Assert.True(Shown("NoAdDialog"));
         Assert.False(Shown("EventDialog"));
         Do("wait 1");
         Assert.Equal("Main", Application.loadedLevelName);
         Assert.Equal(new[] { 1, 2 }, Data.LocalGameCharacterData_Arr[0].LocalEventData_List.Take(2).Select(c => c.SelectStatus));
+        Assert.Equal(2, Player.Chapter);
     }
 }

@@ -128,6 +128,20 @@ public class WorkTests : GameTest
     }
 
     [Fact]
+    public void AGuestPastTheFiftiethJoinsThePoolWithItsKindAndIsSaved()
+    {
+        Start();
+        Player.Product = 1;
+        ToWork();
+        TapOut();
+        Do("click Tab2", "click UseButton", "wait 20");
+        Assert.Equal(51, Guests.Count);
+        Assert.All(Guests, g => Assert.StartsWith("Guest_", Kind(g)));
+        Do("click BackButton", "wait 1");
+        Assert.Equal(51, Data.TempGuestList.Count);
+    }
+
+    [Fact]
     public void AFallenGuestLeftAloneStandsUpAfter20Seconds()
     {
         Start();
