@@ -125,7 +125,7 @@ public class SpecialGuestClass : MonoBehaviour {
 	}
 
 	public void LookAds(){
-		Dialog_Arr[0].SetActive(false);
+		HideDialog();
 		Work_Action=new UnityEngine.Events.UnityAction(AddCoupon);
 		Ads_Control.ShowRewardedAd(Work_Action);
 	}

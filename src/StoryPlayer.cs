@@ -91,7 +91,7 @@ public class StoryPlayer : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             Skip();
         }
@@ -126,7 +126,7 @@ public class StoryPlayer : MonoBehaviour
     private bool DetectionSelect()
     {
         bool _Tag = false;
-        if (TempStory_Data[Index].selectA.Equals("n") && TempStory_Data[Index].selectA.Equals("n"))
+        if (TempStory_Data[Index].selectA.Equals("n") && TempStory_Data[Index].selectB.Equals("n"))
         {
             _Tag = false;
         }
@@ -142,7 +142,6 @@ public class StoryPlayer : MonoBehaviour
     {
         NextPoint.SetActive(false);
         Index = _Index;
-        Str_Index = 0;
         GetNextStory();
     }
 
@@ -222,9 +221,9 @@ public class StoryPlayer : MonoBehaviour
                 Background.sprite = StoryData_Control.GetStoryBackground(TempStory_Data[Index].background);
             }
             //視野
-            if (!TempStory_Data[Index].view.Equals("n"))
+            if (!TempStory_Data[Index].view.Equals("-1"))
             {
-                if (!TempStory_Data[Index].view.Equals("-1"))
+                if (!TempStory_Data[Index].view.Equals("n"))
                 {
                     View_obj.SetActive(true);
                     View_Txt.text = TempStory_Data[Index].view;
@@ -262,6 +261,7 @@ public class StoryPlayer : MonoBehaviour
             if (!TempStory_Data[Index].text.Equals("n"))
             {
                 Currnet_Str = string.Empty;
+                Str_Index = 0;
                 Target_Str = TempStory_Data[Index].text;
                 string _Str = string.Empty;
                 for (int i = 0; i < Target_Str.Length; i++)

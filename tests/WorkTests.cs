@@ -184,13 +184,16 @@ public class WorkTests : GameTest
     }
 
     [Fact]
-    public void TheVisitEndsAfter15SecondsAndTheGuestWalksOut()
+    public void TheVisitEndsAfter15SecondsWhenTheOfferIsClosedOrTheAdDoesNotPlay()
     {
         Start();
         ToWork();
         Do("wait 180");
         var guest = Find<SpecialGuestClass>();
-        Do("tap SpecialGuest", "click HideDialog", "wait 15");
+        Do("tap SpecialGuest", "click HideDialog");
+        Find<AdsControl>().Ads_Arr = new AdsClass[0];
+        Find<AdsControl>().GetRewardAds();
+        Do("tap SpecialGuest", "click LookAds", "wait 15");
         Assert.False(Find<SpecialGuestTimer>().IsSpwan);
         Assert.Equal("BGM_05", Find<BGMControl>().GetComponent<AudioSource>().clip.name);
         Do("wait 60");

@@ -82,7 +82,8 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => Engine.IsHeld(key);
+        // The host holds a key for one frame, so it goes down in that frame.
+        public static bool GetKeyDown(KeyCode key) => Engine.IsHeld(key);
     }
 
     public static class Screen
