@@ -49,6 +49,7 @@ public class AdsControl : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Remove_Ads") == 0) {
 			AdmobManager admob = FindObjectOfType<AdmobManager>();
 			admob.LoadBannerAd();
+			admob.ShowBannerAd();
 		}
 	}
 	public void DestroyBannerAd() {

@@ -26,8 +26,7 @@ public class MobPowerAdManager : AdsClass {
 	}
 
 	public void AddEvent() {
-		// These subscriptions are on the SDK's static events and are not removed anywhere in this
-		// class.
+		// These subscriptions are on the SDK's static events; OnDestroy removes them.
 		MobPowerManager.onRewardedVideoADS2SCallbackEvent += onRewardedVideoADS2SCallbackEvent;
 		MobPowerManager.onVideoPauseEvent += onVideoPauseEvent;
 		MobPowerManager.onRewardedVideoResumeEvent += onRewardedVideoResumeEvent;
@@ -39,6 +38,18 @@ public class MobPowerAdManager : AdsClass {
 		MobPowerManager.onSDKInitSuccessedEvent += onSDKInitSuccessedEvent;
 		MobPowerManager.onSDKInitFailedEvent += onSDKInitFailedEvent;
 
+	}
+	void OnDestroy() {
+		MobPowerManager.onRewardedVideoADS2SCallbackEvent -= onRewardedVideoADS2SCallbackEvent;
+		MobPowerManager.onVideoPauseEvent -= onVideoPauseEvent;
+		MobPowerManager.onRewardedVideoResumeEvent -= onRewardedVideoResumeEvent;
+		MobPowerManager.onRewardedVideoLoadedEvent -= onRewardedVideoLoadedEvent;
+		MobPowerManager.onRewardedVideoFailedEvent -= onRewardedVideoFailedEvent;
+		MobPowerManager.onRewardedVideoCompleteEvent -= onRewardedVideoCompleteEvent;
+		MobPowerManager.onRewardedVideoCloseEvent -= onRewardedVideoCloseEvent;
+		MobPowerManager.onRewardedVideoClickedEvent -= onRewardedVideoClickedEvent;
+		MobPowerManager.onSDKInitSuccessedEvent -= onSDKInitSuccessedEvent;
+		MobPowerManager.onSDKInitFailedEvent -= onSDKInitFailedEvent;
 	}
 	public override void Init() {
 		// base.Init sets VideoId from Android_AdId, and the rewarded plugin load below needs that

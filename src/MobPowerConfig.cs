@@ -4,7 +4,7 @@ using UnityEngine;
 public class MobPowerConfig
 {
     static bool isInit=false;
-        static readonly AndroidJavaObject _staticObject = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.UnityAndroidBridge");
+        static readonly AndroidJavaObject _staticObject = Application.platform == RuntimePlatform.Android ? new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.UnityAndroidBridge") : null;
 
        // 初始化SDK
         public static  void initialMPSDK(string appId, string apiKey)

@@ -181,12 +181,27 @@ public class MobPowerNativeObj : MonoBehaviour
 
     //--------------------------------Event--------------------------------
     public void AddNativeEvent(){
+        RemoveNativeEvent();
         MobPowerManager.onNativeAdLoadedEvent += onNativeAdLoadedEvent;
         MobPowerManager.onNativeLoadErrorEvent += onNativeLoadErrorEvent;
         MobPowerManager.onNativeAdfilledEvent += onNativeAdfilledEvent;
         MobPowerManager.onNativeAdClickedEvent += onNativeAdClickedEvent;
         MobPowerManager.onNativeAdClickStartEvent += onNativeAdClickStartEvent;
         MobPowerManager.onNativeAdClickEndEvent += onNativeAdClickEndEvent;
+    }
+
+    public void RemoveNativeEvent(){
+        MobPowerManager.onNativeAdLoadedEvent -= onNativeAdLoadedEvent;
+        MobPowerManager.onNativeLoadErrorEvent -= onNativeLoadErrorEvent;
+        MobPowerManager.onNativeAdfilledEvent -= onNativeAdfilledEvent;
+        MobPowerManager.onNativeAdClickedEvent -= onNativeAdClickedEvent;
+        MobPowerManager.onNativeAdClickStartEvent -= onNativeAdClickStartEvent;
+        MobPowerManager.onNativeAdClickEndEvent -= onNativeAdClickEndEvent;
+    }
+
+    void OnDestroy() {
+        RemoveNativeEvent();
+        SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
     public void onNativeAdLoadedEvent(string json)

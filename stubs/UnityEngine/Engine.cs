@@ -1,7 +1,8 @@
 // Stand-in for the Unity player loop: the host registers scenes (in build order) and prefab
 // factories, loads the first scene and runs frames. It calls the scripts' Awake, Start,
-// FixedUpdate, Update, OnLevelWasLoaded and OnMouseDown as Unity does, steps coroutines on
-// simulated time and carries out deferred Destroy and scene loads at the end of a frame.
+// FixedUpdate, Update, OnLevelWasLoaded, OnMouseDown and OnDestroy as Unity does, steps
+// coroutines on simulated time and carries out deferred Destroy and scene loads at the end of a
+// frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -244,7 +245,11 @@ namespace UnityEngine
         static void MarkDestroyed(GameObject g)
         {
             g.destroyed = true;
-            foreach (var c in g.components) c.destroyed = true;
+            foreach (var c in g.components)
+            {
+                if (c is MonoBehaviour b && b.awoken && !b.destroyed) Call(b, "OnDestroy");
+                c.destroyed = true;
+            }
             objects.Remove(g);
         }
 
