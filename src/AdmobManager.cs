@@ -131,11 +131,11 @@ public class AdmobManager : AdsClass {
 		if(PlayerPrefs.GetInt("Remove_Ads") > 0) {
 			return;
 		}
-		AdSize BackImgSize = new AdSize(_width, _height);
+		AdSize BannerSize = new AdSize(_width, _height);
 		// The size applies only when the banner is created; an existing banner keeps its first
 		// size and is just shown.
 		if(AdmobBanner_ad == null) {
-			AdmobBanner_ad = new BannerView(BannerId, BackImgSize, AdPosition.Bottom);
+			AdmobBanner_ad = new BannerView(BannerId, BannerSize, AdPosition.Bottom);
 			AdRequest webrequest;
 			if(IsTest) {
 				webrequest = new AdRequest.Builder().AddTestDevice("SIMULATOR").AddTestDevice("YOUR_TEST_DEVICE_ID").Build();

@@ -55,12 +55,12 @@ public class CharacterEventControl : MonoBehaviour {
         }
 
 
-        int _MaxMoneyCount = 0;
+        int _MaxChapterIndex = 0;
         for (int i = 0; i < CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List.Count; i++) {
-                _MaxMoneyCount = _MaxMoneyCount < CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List[i].myChapter.Index ? CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List[i].myChapter.Index : _MaxMoneyCount;
+                _MaxChapterIndex = _MaxChapterIndex < CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List[i].myChapter.Index ? CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List[i].myChapter.Index : _MaxChapterIndex;
         }
         if(CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List.Count > 0) {
-            Chapter_Class = CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List[_MaxMoneyCount].myChapter;
+            Chapter_Class = CharacterEvent_Arr[CurrentPage_Index].SelectEvent_List[_MaxChapterIndex].myChapter;
         } else {
             Chapter_Class = new ChapterClass();
             Chapter_Class.Characher_Index = 0;

@@ -1,7 +1,7 @@
 using UnityEngine;
 public class MobPowerAndroidNative
 {
-    private readonly AndroidJavaObject _appWallPlugin;
+    private readonly AndroidJavaObject _nativePlugin;
 
     public MobPowerAndroidNative(string adUnitId, int number)
     {
@@ -11,7 +11,7 @@ public class MobPowerAndroidNative
             {
                 return;
             }
-            _appWallPlugin = new AndroidJavaObject(
+            _nativePlugin = new AndroidJavaObject(
                 "com.mobpowersdk.androidunitybridgelibrary.MobPowerNaitve", adUnitId, number);
         }
         catch (System.Exception e)
@@ -26,7 +26,7 @@ public class MobPowerAndroidNative
     {
         try
         {
-            _appWallPlugin.Call("fillAd");
+            _nativePlugin.Call("fillAd");
         }
 
         catch (System.Exception e)
@@ -43,7 +43,7 @@ public class MobPowerAndroidNative
             {
                 return;
             }
-            _appWallPlugin.Call("loadAd");
+            _nativePlugin.Call("loadAd");
         }
 
         catch (System.Exception e)
@@ -60,7 +60,7 @@ public class MobPowerAndroidNative
             {
                 return;
             }
-            _appWallPlugin.Call("registerView", left, top, width, height, index_campain);
+            _nativePlugin.Call("registerView", left, top, width, height, index_campain);
         }
 
         catch (System.Exception e)
@@ -76,7 +76,7 @@ public class MobPowerAndroidNative
             {
                 return;
             }
-            _appWallPlugin.Call("unRegisterView", index_campain);
+            _nativePlugin.Call("unRegisterView", index_campain);
         }
 
         catch (System.Exception e)

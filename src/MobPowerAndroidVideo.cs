@@ -3,14 +3,14 @@ using UnityEngine;
 
 public class MobPowerAndroidVideo
 {
-    readonly AndroidJavaObject _appWallPlugin;
+    readonly AndroidJavaObject _videoPlugin;
 
     public MobPowerAndroidVideo(string adUnitId, int orientation, int isFullSreen, int isSilent)
     {
         try
         {
             if (Application.platform != RuntimePlatform.Android) return;
-            _appWallPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MPRewardVoide", adUnitId, orientation, isFullSreen, isSilent);
+            _videoPlugin = new AndroidJavaObject("com.mobpowersdk.androidunitybridgelibrary.MPRewardVoide", adUnitId, orientation, isFullSreen, isSilent);
             
         }
         catch (Exception e)
@@ -22,7 +22,7 @@ public class MobPowerAndroidVideo
     {
         try 
         {
-            _appWallPlugin.Call("loadRewardView");
+            _videoPlugin.Call("loadRewardView");
         }
         catch (Exception e)
         {
@@ -36,7 +36,7 @@ public class MobPowerAndroidVideo
         {
             if (Application.platform != RuntimePlatform.Android)
                 return;
-             _appWallPlugin.Call("showRewardView",rewardId,userid);
+             _videoPlugin.Call("showRewardView",rewardId,userid);
         }
         catch (Exception e)
         {
@@ -50,7 +50,7 @@ public class MobPowerAndroidVideo
          {
             if (Application.platform != RuntimePlatform.Android)
                 return false;
-            return _appWallPlugin.Call<bool>("isReady");
+            return _videoPlugin.Call<bool>("isReady");
          }
         catch (Exception e)
         {
