@@ -88,12 +88,10 @@ public class GuestControl : MonoBehaviour
 	void SpawnOneGuest(int _Type,Vector3 _Pos){
         CurrentNum++;
 
-		int Value = _Type;
-		
-        GameObject Guest_temp = Guest_Pool.GetGuest(Value);
+        GameObject Guest_temp = Guest_Pool.GetGuest(_Type);
         Guest_temp.transform.position = _Pos;
         Guest_temp.SetActive(true);
-        Guest_temp.GetComponent<GuestClass>().SetData(GuestData_Control.Guest_WorkData_List[Value]);
+        Guest_temp.GetComponent<GuestClass>().SetData(GuestData_Control.Guest_WorkData_List[_Type]);
     }
 
 	public void SpawnWaveGuest(){

@@ -56,15 +56,10 @@ public class MobPowerNativeObj : MonoBehaviour
     public void SetClickRange() {
         float x_rate = Screen.width/ original_width;
 		float y_rate = Screen.height/original_Height; //自動設置為當然裝置像素大小
-		Ad_Width = (float)width * x_rate;
-		Ad_Height = (float)Height *  y_rate;
-		Ad_PosX = (float)PosX * x_rate;
-        Ad_PosY = (float)PosY * y_rate;
-
-        float _width = width/ 5.12f;
-        float _height = Height /5.12f;
-        float x = (PosX-original_width/2)/128f;
-        float y = (-PosY+original_Height/2)/128f;
+		Ad_Width = width * x_rate;
+		Ad_Height = Height *  y_rate;
+		Ad_PosX = PosX * x_rate;
+        Ad_PosY = PosY * y_rate;
     }
 
 

@@ -196,9 +196,8 @@ public class PlayerControl : MonoBehaviour
 	}
 
 	public void AddAchievement(int _Value){
-		int All_value = _Value;
-		LocalData_Control.AddAchievement(All_value);
+		LocalData_Control.AddAchievement(_Value);
 		UI_Control.Achievement_txt.text = LocalData_Control.Player_Data.Achievement.ToString();
-		AchievementGet_Display.ShowGetDisplay(All_value);	
+		AchievementGet_Display.ShowGetDisplay(_Value);	
 	}
 }
