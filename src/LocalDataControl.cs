@@ -135,12 +135,11 @@ public class LocalDataControl : MonoBehaviour
     }
 
     /// <summary>
-    /// 記錄離開工作的時間，算法同 WorkTimeDataControl
+    /// 記錄離開工作的時間
     /// </summary>
     public void SavePlayerWorkTime()
     {
-        System.DateTime _Start = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        Player_Data.WorkTime = ((int)(System.DateTime.Now - _Start).TotalSeconds).ToString();
+        Player_Data.WorkTime = WorkTimeDataControl.DateTimeToStamp(System.DateTime.Now).ToString();
         SavePlayerData();
     }
 

@@ -48,7 +48,7 @@ public class WorkTimeDataControl : MonoBehaviour {
 		}
 	}
 
-	private int DateTimeToStamp(DateTime time)  
+	public static int DateTimeToStamp(DateTime time)  
 	{  
 		// Returns the seconds elapsed since the Unix epoch, with the epoch converted to local
 		// time.
